@@ -26,6 +26,10 @@ public class ControllerGUIManager : SingleMonoBehaviour<ControllerGUIManager> {
 	
 	public List<GameObject> goBottomBrakeList;
 	
+	void Start () {
+		AdjustControllerGUI();
+	}
+
     /// <summary>
     /// Call this after the steering, throttle, invert or brake options change. Every list is
     /// switched as a whole, and each object ends either active or inactive.

@@ -112,7 +112,7 @@ public class InputController : SingleMonoBehaviour<InputController> {
 				tilt = Mathf.Clamp(tilt*(4*ControllerStates.sensitivity+3)*0.175f, -1, 1);
 			}
 			
-			if(GameStateManager.gameState == GameState.Game){
+			if(GameStateManager.gameState == GameState.Running){
 				brakePressed = Input.GetButton("Brake"+extentionStr);
 				// With auto throttle, gas is on whenever brake is off.
 				gasPressed = (ControllerStates.throttleType == ThrottleType.Auto ? (brakePressed ? false: true) : Input.GetButton("Throttle"+extentionStr));
@@ -128,7 +128,7 @@ public class InputController : SingleMonoBehaviour<InputController> {
 				tilt = 2*(mouseX/Screen.width)-1;
 			}
 			
-			if(GameStateManager.gameState == GameState.Game)
+			if(GameStateManager.gameState == GameState.Running)
 			{
 				brakePressed = Input.GetMouseButton(0);
 				gasPressed = !Input.GetMouseButton(1);
@@ -177,7 +177,7 @@ public class InputController : SingleMonoBehaviour<InputController> {
 					break;
 			}
 	
-			if(GameStateManager.gameState == GameState.Game)
+			if(GameStateManager.gameState == GameState.Running)
 			{
 				// anyone pressed
 				brakePressed = leftBrakePressed || rightBrakePressed;

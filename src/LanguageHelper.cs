@@ -1,0 +1,5 @@
+public class LanguageHelper {
+	public static string GetGuestText() {
+		return "Guest";
+	}
+}
