@@ -38,11 +38,11 @@ public class MotorMover : MonoBehaviour {
 			curSpeed -= curSpeed * 0.05f * Time.deltaTime;
 		}
 
-		// The road is laid out for driving on the right; driving on the left mirrors it, as it
-		// mirrors the spawn point. Full tilt moves handling * 0.06 m/s sideways.
+		// Full tilt moves handling * 0.06 m/s sideways. The borders are laid out for driving on the
+		// right; driving on the left mirrors them, as it mirrors the spawn point.
 		float side = Globals.driveOnLeft ? -1f : 1f;
 		Vector3 pos = transform.position;
-		float roadX = Mathf.Clamp(side * pos.x + side * input.tilt * GameStateManager.handling * 0.06f * Time.deltaTime,
+		float roadX = Mathf.Clamp(side * (pos.x + input.tilt * GameStateManager.handling * 0.06f * Time.deltaTime),
 		                          GameStateManager.terrainLeftBorder, GameStateManager.terrainRightBorder);
 		pos.x = side * roadX;
 		pos.z += curSpeed * Time.deltaTime;
