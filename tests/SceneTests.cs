@@ -54,6 +54,8 @@ public class SceneTests : GameTest {
 		SceneObjectHolder holder = SceneObjectHolder.Instance;
 		List<Material>[] byLocation = { weather.affectedMaterialsForHighway, weather.affectedMaterialsForDesert, weather.affectedMaterialsForCity, weather.affectedMaterialsForWinter };
 		foreach(List<Material> materials in byLocation) materials.Add(new Material());
+		Material echo = new Material();
+		weather.affectedMaterialsEchoLogin.Add(echo);
 		weather.weatherList[0].sunOrientation = weather.eveningWeatherList[0].sunOrientation = weather.nightWeatherList[0].sunOrientation = sun;
 		Run(0.02f);
 
@@ -66,6 +68,7 @@ public class SceneTests : GameTest {
 		Assert.Equal(Quaternion.Euler(0f, sunYaw, 0f).y, holder.directionalLight.transform.localRotation.y, 3);
 		Assert.Equal(carGrey, weather.affectedMaterialsCars[0].color.r, 3);
 		Assert.Equal(active.diffuseColor, weather.affectedMaterialsCommon[0].color);
+		Assert.Equal(new Vector4(active.diffuseColor.r, active.diffuseColor.g, active.diffuseColor.b, 1f), echo.vectors["_echoRGBA"]);
 		for(int i = 0; i < byLocation.Length; i++) Assert.Equal(i == (int)location ? active.diffuseColor : Color.white, byLocation[i][0].color);
 		Assert.Equal(flare, holder.lensFlare.activeSelf);
 		Assert.Equal(flare, GameStateManager.isLensFlareActive);
@@ -173,6 +176,7 @@ public class SceneTests : GameTest {
 		Assert.True(Globals.gloveOwningList[0] && !Globals.gloveOwningList[1] && Globals.gloveOwningList[2]);
 		Assert.True(TPGameServicesManager.isAvatarGuest);
 		Assert.Equal("Guest", TPGameServicesManager.avatarName);
+		Assert.Equal(1, QualitySettings.qualityLevel);
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.False(Globals.showWeatherEffects);
 	}
