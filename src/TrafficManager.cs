@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// One road layout. Lanes hold the lane centres' x, outermost last; opposite lanes lie left of the
