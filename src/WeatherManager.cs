@@ -95,7 +95,7 @@ public class WeatherManager : SingleMonoBehaviour<WeatherManager> {
 		echoLoginComp.a = 1;
 		foreach (Material material in affectedMaterialsEchoLogin) {
 			// Alpha is forced to 1 whatever the weather's diffuse alpha is.
-			material.SetVector ("_echoRGBA", new Vector4 (randomWeather.diffuseColor.r, randomWeather.diffuseColor.g, randomWeather.diffuseColor.b, 1));
+			material.SetVector ("_echoRGBA", new Vector4 (echoLoginComp.r, echoLoginComp.g, echoLoginComp.b, echoLoginComp.a));
 		}
 
 		// Car materials get a fixed grey by time of day, independent of the chosen weather.

@@ -68,7 +68,7 @@ public class SceneTests : GameTest {
 		Assert.Equal(Quaternion.Euler(0f, sunYaw, 0f).y, holder.directionalLight.transform.localRotation.y, 3);
 		Assert.Equal(carGrey, weather.affectedMaterialsCars[0].color.r, 3);
 		Assert.Equal(active.diffuseColor, weather.affectedMaterialsCommon[0].color);
-		Assert.Equal(new Vector4(active.diffuseColor.r, active.diffuseColor.g, active.diffuseColor.b, 1f), echo.vectors["_echoRGBA"]);
+		Assert.Equal(new Vector4(active.diffuseColor.r * 0.4f, active.diffuseColor.g * 0.4f, active.diffuseColor.b * 0.4f, 1f), echo.vectors["_echoRGBA"]);
 		for(int i = 0; i < byLocation.Length; i++) Assert.Equal(i == (int)location ? active.diffuseColor : Color.white, byLocation[i][0].color);
 		Assert.Equal(flare, holder.lensFlare.activeSelf);
 		Assert.Equal(flare, GameStateManager.isLensFlareActive);
