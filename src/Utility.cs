@@ -55,7 +55,7 @@ public class Utility {
 			gameSceneName += "Day";
 			break;
 		}
-		SingleMonoBehaviour<AudioManager>.Instance.StopAll (true, true);
+		AudioManager.Instance.StopAll (true, true);
 		LoadScene (gameSceneName);
 	}
 		
@@ -65,9 +65,9 @@ public class Utility {
 		Time.timeScale = .0000001f;
 		hasFadeOutMusic = fadeOutMusic;
 		if (fadeOutMusic == true) {
-			SingleMonoBehaviour<AudioManager>.Instance.FadeOut ();
+			AudioManager.Instance.FadeOut ();
 		} else {
-			SingleMonoBehaviour<AudioManager>.Instance.FadeOutOnlySfx ();
+			AudioManager.Instance.FadeOutOnlySfx ();
 		}
 	}
 
@@ -77,10 +77,10 @@ public class Utility {
 		// Only fades music back in if the matching PauseGame call faded it out; otherwise only
 		// sound effects return.
 		if (hasFadeOutMusic == true) {
-			SingleMonoBehaviour<AudioManager>.Instance.FadeIn ();
+			AudioManager.Instance.FadeIn ();
 			hasFadeOutMusic = false;
 		} else {
-			SingleMonoBehaviour<AudioManager>.Instance.FadeInOnlySfx ();
+			AudioManager.Instance.FadeInOnlySfx ();
 		}
 	}
 

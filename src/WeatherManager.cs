@@ -80,15 +80,15 @@ public class WeatherManager : SingleMonoBehaviour<WeatherManager> {
 		int randomIndex = UnityEngine.Random.Range(0, _weatherList.Count);
 		Weather randomWeather = _weatherList[randomIndex];
 
-		SingleMonoBehaviour<SceneObjectHolder>.Instance.skyCamera.GetComponent<Camera>().backgroundColor = randomWeather.bottomColor;
-		SingleMonoBehaviour<SceneObjectHolder>.Instance.skyObject.GetComponent<Renderer>().material = Resources.Load("_Skybox/SkyboxMat_" + randomWeather.weatherName, typeof(Material)) as Material;
+		SceneObjectHolder.Instance.skyCamera.GetComponent<Camera>().backgroundColor = randomWeather.bottomColor;
+		SceneObjectHolder.Instance.skyObject.GetComponent<Renderer>().material = Resources.Load("_Skybox/SkyboxMat_" + randomWeather.weatherName, typeof(Material)) as Material;
 		RenderSettings.fogColor = randomWeather.fogColor;
 		RenderSettings.ambientLight = randomWeather.ambientColor;
 		if (randomWeather.sunOrientation == SunOrientation.Left) {
 			// Rotate is relative, so each call adds another 10 degree turn on top of the last.
-			SingleMonoBehaviour<SceneObjectHolder>.Instance.directionalLight.transform.Rotate (0f, -10f, 0f);
+			SceneObjectHolder.Instance.directionalLight.transform.Rotate (0f, -10f, 0f);
 		} else if (randomWeather.sunOrientation == SunOrientation.Right) {
-			SingleMonoBehaviour<SceneObjectHolder>.Instance.directionalLight.transform.Rotate (0f, 10f, 0f);
+			SceneObjectHolder.Instance.directionalLight.transform.Rotate (0f, 10f, 0f);
 		}
 
 		Color echoLoginComp = randomWeather.diffuseColor * 0.4f;
@@ -135,7 +135,7 @@ public class WeatherManager : SingleMonoBehaviour<WeatherManager> {
 		// Assumed on, then cleared in the branch that hides the flare.
 		GameStateManager.isLensFlareActive = true;
 		if (lensFlare == null) {
-			lensFlare = SingleMonoBehaviour<SceneObjectHolder>.Instance.lensFlare;
+			lensFlare = SceneObjectHolder.Instance.lensFlare;
 		}
 		// The City location never shows a lens flare.
 		if (GameStateManager.location != Location.City && randomWeather.hasLensFlare == true) {
