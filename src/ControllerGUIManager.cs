@@ -36,10 +36,9 @@ public class ControllerGUIManager : SingleMonoBehaviour<ControllerGUIManager> {
     /// </summary>
     public void AdjustControllerGUI()
     {
-		bool yes = true;
 		// Buttons steering with auto throttle uses its own layout: left arrow, right arrow and
 		// bottom brake only. Every other list is hidden.
-		bool throttleAutoButtonsControl = (ControllerStates.steeringType == SteeringType.Buttons && ControllerStates.throttleType == ThrottleType.Auto) ? true : false;
+		bool throttleAutoButtonsControl = ControllerStates.steeringType == SteeringType.Buttons && ControllerStates.throttleType == ThrottleType.Auto;
 
 		// 1st state: controller selected from options
 		foreach(GameObject go in goTiltList){go.SetActive(!throttleAutoButtonsControl && ControllerStates.steeringType == SteeringType.Tilt);}
@@ -55,7 +54,7 @@ public class ControllerGUIManager : SingleMonoBehaviour<ControllerGUIManager> {
 		// which puts pads on both sides. It never appears with a gamepad.
 		bool condition = ControllerStates.steeringType != SteeringType.Gamepad && 
 						(ControllerStates.invertControls || 
-						(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes == yes));
+						(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes));
 		foreach(GameObject go in goLeftThrottleBrakeList){go.SetActive(throttleAutoButtonsControl ? false : condition);}
 		
 		bool bigBrakeCondition = condition && (ControllerStates.throttleType == ThrottleType.Auto ||
@@ -65,40 +64,40 @@ public class ControllerGUIManager : SingleMonoBehaviour<ControllerGUIManager> {
 		foreach(GameObject go in goLeftBigBrakeList){go.SetActive(throttleAutoButtonsControl ? false : bigBrakeCondition);}
 		
 		bool bigThrottleCondition = condition && ControllerStates.throttleType == ThrottleType.Manual && 
-					(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes &&ControllerStates.invertControls == yes); 
+					(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes &&ControllerStates.invertControls); 
 		foreach(GameObject go in goLeftBigThrottleList){go.SetActive(throttleAutoButtonsControl ? false : bigThrottleCondition);}
 		
 		// The small brake and throttle pair shows only with manual throttle, and only when neither
 		// big pad occupies this side.
-		foreach(GameObject go in goLeftBrakeList){go.SetActive(!throttleAutoButtonsControl && condition != false && !bigBrakeCondition && 
+		foreach(GameObject go in goLeftBrakeList){go.SetActive(!throttleAutoButtonsControl && condition && !bigBrakeCondition && 
 										!bigThrottleCondition && ControllerStates.throttleType == ThrottleType.Manual);}
-		foreach(GameObject go in goLeftThrottleList){go.SetActive(!throttleAutoButtonsControl && condition != false && !bigBrakeCondition && 
+		foreach(GameObject go in goLeftThrottleList){go.SetActive(!throttleAutoButtonsControl && condition && !bigBrakeCondition && 
 										!bigThrottleCondition && ControllerStates.throttleType == ThrottleType.Manual);}
 		
 		
 		
 		
-		foreach(GameObject go in goRightHandleList){go.SetActive(!throttleAutoButtonsControl && ControllerStates.steeringType == SteeringType.Handlebar && ControllerStates.invertControls == yes);}
-		foreach(GameObject go in goRightArrowLeftList){go.SetActive(!throttleAutoButtonsControl && ControllerStates.steeringType == SteeringType.Buttons && ControllerStates.invertControls == yes);}
-		foreach(GameObject go in goRightArrowRightList){go.SetActive(throttleAutoButtonsControl || (ControllerStates.steeringType == SteeringType.Buttons && ControllerStates.invertControls == yes));}
+		foreach(GameObject go in goRightHandleList){go.SetActive(!throttleAutoButtonsControl && ControllerStates.steeringType == SteeringType.Handlebar && ControllerStates.invertControls);}
+		foreach(GameObject go in goRightArrowLeftList){go.SetActive(!throttleAutoButtonsControl && ControllerStates.steeringType == SteeringType.Buttons && ControllerStates.invertControls);}
+		foreach(GameObject go in goRightArrowRightList){go.SetActive(throttleAutoButtonsControl || (ControllerStates.steeringType == SteeringType.Buttons && ControllerStates.invertControls));}
 		
 		// This mirrors the left side with invert flipped: the right pads show when controls are
 		// not inverted.
 		condition = ControllerStates.steeringType != SteeringType.Gamepad && 
 					(!ControllerStates.invertControls || 
-					(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes == yes));
+					(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes));
 		foreach(GameObject go in goRightThrottleBrakeList){go.SetActive(throttleAutoButtonsControl ? false : condition);}
 		
 		bigBrakeCondition = condition && (ControllerStates.throttleType == ThrottleType.Auto ||
-						(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes == yes && ControllerStates.invertControls == yes));
+						(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes && ControllerStates.invertControls));
 		foreach(GameObject go in goRightBigBrakeList){go.SetActive(throttleAutoButtonsControl ? false : bigBrakeCondition);}
 		
 		bigThrottleCondition = condition && ControllerStates.throttleType == ThrottleType.Manual && 
 					(ControllerStates.steeringType == SteeringType.Tilt && ControllerStates.detachBrakes && !ControllerStates.invertControls);
 		foreach(GameObject go in goRightBigThrottleList){go.SetActive(throttleAutoButtonsControl ? false : bigThrottleCondition);}
-		foreach(GameObject go in goRightBrakeList){go.SetActive(!throttleAutoButtonsControl && condition != false && !bigBrakeCondition && 
+		foreach(GameObject go in goRightBrakeList){go.SetActive(!throttleAutoButtonsControl && condition && !bigBrakeCondition && 
 										!bigThrottleCondition && ControllerStates.throttleType == ThrottleType.Manual);}
-		foreach(GameObject go in goRightThrottleList){go.SetActive(!throttleAutoButtonsControl && condition != false && !bigBrakeCondition && 
+		foreach(GameObject go in goRightThrottleList){go.SetActive(!throttleAutoButtonsControl && condition && !bigBrakeCondition && 
 										!bigThrottleCondition && ControllerStates.throttleType == ThrottleType.Manual);}
 		
 		
