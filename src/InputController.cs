@@ -8,9 +8,9 @@ public class InputEvent
 	public _InputState inputState;
 	/// <summary>
 	/// The -999,-999 default lies off any screen, so an event built without a position can be told
-	/// apart. The Vector3 literal converts implicitly to Vector2.
+	/// apart.
 	/// </summary>
-	public Vector2 pos = new Vector3(-999,-999);
+	public Vector2 pos = new Vector2(-999,-999);
 	public InputEvent(){}
 	public InputEvent(Vector3 p, _InputType type, _InputState state){pos = p; inputType = type; inputState = state;}
 }

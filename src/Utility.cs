@@ -165,6 +165,6 @@ public class Utility {
 		
 	public static bool IsGfxQualityAllowed (GraphicsQuality gfxQuality)
 	{
-		return ((int)gfxQuality >= (int)Globals.graphicsQuality);
+		return gfxQuality >= Globals.graphicsQuality;
 	}
 }
